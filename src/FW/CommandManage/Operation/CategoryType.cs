@@ -1,0 +1,4 @@
+namespace Lorvolin.Bus.Asx.FW.CommandManage.Operation
+{
+    public enum CategoryType { DEFAULT }
+}
