@@ -101,6 +101,7 @@ namespace Lorvolin.Bus.Asx.Tests
         {
             Open(0, 0, null, 1, 2);
             Click("cmnClear", 1);
+            Assert.Equal(new object[] { "ClVideoOffNty" }, Notifications(1));
             Open(0, 0, null, 1, 2, 3, 4, 5);
             Click("cmnClear", 4);
             Assert.Equal(new object[] { "ClVideoOffNty", "ClAreaClearNty" }, Notifications(2));
@@ -207,6 +208,7 @@ namespace Lorvolin.Bus.Asx.Tests
             main.Start();
             while ((Form = Application.OpenForms.OfType<LiveMainFormIP>().FirstOrDefault(form => form.IsHandleCreated)) == null)
             {
+                Assert.True(main.IsAlive);
                 Thread.Sleep(10);
             }
             Area = (ImageAreaUC)Form.Controls["uiaImageArea"];
