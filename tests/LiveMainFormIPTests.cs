@@ -198,7 +198,7 @@ namespace Lorvolin.Bus.Asx.Tests
         }
 
         [Fact]
-        public void StartOpensTheServerAndPlaysTheCamerasFromThePlayTime()
+        public void StartOpensTheServerAndPlaysTheCamerasFromThePlayTimeAndDropsAQuitOperator()
         {
             TcpServerChannel asdbChannel = new TcpServerChannel("asdb", new Uri(ConfigurationManager.AppSettings["ASDBUrl"]).Port);
             ChannelServices.RegisterChannel(asdbChannel, false);
@@ -219,9 +219,12 @@ namespace Lorvolin.Bus.Asx.Tests
             Assert.Equal(2, ServerImpl.Clients.Count);
             Assert.Equal(new[] { 2, 3 }, new[] { Video(0).CameraId, Video(1).CameraId });
             Assert.InRange(Area.Playtime.Gmt - PlayStart, TimeSpan.Zero, TimeSpan.FromSeconds(10));
+            factory.Abort();
+            Thread.Sleep(500);
+            Form.Invoke(new Action(Item("cmnFaceImageSelect").PerformClick));
+            Assert.Equal(1, ServerImpl.Clients.Count);
             Form.Invoke(new Action(Form.Close));
             Assert.True(main.Join(10000));
-            factory.Abort();
             ChannelServices.UnregisterChannel(asdbChannel);
         }
 
