@@ -344,19 +344,19 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void cmnDownload_Click(object sender, EventArgs e)
         {
             this.Cursor = Cursors.WaitCursor;
-            // The time is read on the UI thread before the worker starts. The history download
-            // uses SelectAreaTime, while the quick downloads use Playtime.
+            // The time and the selected area are read on the UI thread before the worker starts.
+            // The history download uses SelectAreaTime, while the quick downloads use Playtime.
             AsDateTime playTime = uiaImageArea.SelectAreaTime;
+            ImageAreaUC.ImageInfo info = uiaImageArea.SelectAreaInfo;
             System.Threading.Thread t = new System.Threading.Thread(() =>
 			{
 		        //History Export to MAP
+				if (null != playTime)
 				{
 				    ClDownloadNtyData data = new ClDownloadNtyData();
-				    // SelectAreaInfo is read from the worker thread at send time, so a selection
-				    // change after the click can alter the IDs that get sent.
-				    data.equipmentID = uiaImageArea.SelectAreaInfo.equipmentID;
-				    data.cameraID = uiaImageArea.SelectAreaInfo.cameraID;
-				    data.cameraCH = uiaImageArea.SelectAreaInfo.cameraCH;
+				    data.equipmentID = info.equipmentID;
+				    data.cameraID = info.cameraID;
+				    data.cameraCH = info.cameraCH;
 				    data.playState = (int)uiaImageArea.PlayState;
 				    data.selectAreaTime = playTime.Gmt;
 				    data.timeZone = playTime.TimeZone;
@@ -386,14 +386,16 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         {
             this.Cursor = Cursors.WaitCursor;
             AsDateTime playTime = uiaImageArea.Playtime;
+            ImageAreaUC.ImageInfo info = uiaImageArea.SelectAreaInfo;
             System.Threading.Thread t = new System.Threading.Thread(() =>
             {
                 //History Export to MAP
+                if (null != playTime)
                 {
                     ClDownloadNtyData data = new ClDownloadNtyData();
-                    data.equipmentID = uiaImageArea.SelectAreaInfo.equipmentID;
-                    data.cameraID = uiaImageArea.SelectAreaInfo.cameraID;
-                    data.cameraCH = uiaImageArea.SelectAreaInfo.cameraCH;
+                    data.equipmentID = info.equipmentID;
+                    data.cameraID = info.cameraID;
+                    data.cameraCH = info.cameraCH;
                     data.playState = (int)uiaImageArea.PlayState;
                     data.selectAreaTime = playTime.Gmt;
                     data.timeZone = playTime.TimeZone;
