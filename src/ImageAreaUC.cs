@@ -49,7 +49,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         public enum FishEyeDecodeModeType { FishEye, FishEyeCrop1, FishEyeCrop4, FishEyeCropPanorama, FishEyeCropDoublePanorama }
 
         private AreaModeType _areaMode;
-        private int _selectPositon;
+        private int _selectPosition;
         private DateTime _playStartGmt;
         private readonly Stopwatch _playClock = new Stopwatch();
 
@@ -61,7 +61,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
                 AreaImageData[i].panel.MouseDown += Area_MouseDown;
             }
             Controls.AddRange(AreaImageData.Select(a => a.panel).ToArray());
-            SelectPositon = 0;
+            SelectPosition = 0;
         }
 
         public AreaImage[] AreaImageData { get; } = new AreaImage[9];
@@ -81,12 +81,12 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         /// <summary>
         /// 選択エリア (枠で表示)
         /// </summary>
-        public int SelectPositon
+        public int SelectPosition
         {
-            get { return _selectPositon; }
+            get { return _selectPosition; }
             set
             {
-                _selectPositon = value;
+                _selectPosition = value;
                 for (int i = 0; i < AreaImageData.Length; i++)
                 {
                     AreaImageData[i].panel.BackColor = i == value ? Color.Yellow : Color.Black;
@@ -96,7 +96,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
 
         public ImageInfo SelectAreaInfo
         {
-            get { return AreaImageData[SelectPositon].imageInfo; }
+            get { return AreaImageData[SelectPosition].imageInfo; }
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
 
         public void StartLiveSingularImage(ImageInfo info)
         {
-            AreaImage area = AreaImageData[SelectPositon];
+            AreaImage area = AreaImageData[SelectPosition];
             area.imageInfo = info;
             if (area.videoActiveX == null)
             {
@@ -185,7 +185,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         /// </summary>
         public Task<bool> CheckExclusionControl()
         {
-            AreaImage area = AreaImageData[SelectPositon];
+            AreaImage area = AreaImageData[SelectPosition];
             return Task.Run(() => area.videoActiveX != null);
         }
 
@@ -221,12 +221,12 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
             Operate(pos, ctrl => ctrl.PanoramaAngle = degree);
         }
 
-        public void OperatesFishEyeDecodeDoublePaonoramaUpsideDownOn(int pos)
+        public void OperatesFishEyeDecodeDoublePanoramaUpsideDownOn(int pos)
         {
             Operate(pos, ctrl => ctrl.UpsideDown = true);
         }
 
-        public void OperatesFishEyeDecodeDoublePaonoramaUpsideDownOff(int pos)
+        public void OperatesFishEyeDecodeDoublePanoramaUpsideDownOff(int pos)
         {
             Operate(pos, ctrl => ctrl.UpsideDown = false);
         }
@@ -236,7 +236,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         /// </summary>
         public bool CheckSelectAreaExtractionAudioEnable(bool update)
         {
-            AreaImage area = AreaImageData[SelectPositon];
+            AreaImage area = AreaImageData[SelectPosition];
             bool enable = area.videoActiveX != null && area.videoActiveX.DecodeMode == (int)FishEyeDecodeModeType.FishEye;
             if (update)
             {
@@ -247,12 +247,12 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
 
         public void SetExtractionAudioMode(bool on)
         {
-            Operate(SelectPositon, ctrl => ctrl.ExtractionAudio = on);
+            Operate(SelectPosition, ctrl => ctrl.ExtractionAudio = on);
         }
 
         public void StartFaceTrack()
         {
-            Operate(SelectPositon, ctrl => ctrl.StartFaceTrack());
+            Operate(SelectPosition, ctrl => ctrl.StartFaceTrack());
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void Area_MouseDown(object sender, MouseEventArgs e)
         {
             Control clicked = (Control)sender;
-            SelectPositon = Array.FindIndex(AreaImageData, a => a.panel == clicked || a.panel == clicked.Parent);
+            SelectPosition = Array.FindIndex(AreaImageData, a => a.panel == clicked || a.panel == clicked.Parent);
             if (e.Button == MouseButtons.Right && ContextMenuStrip != null)
             {
                 ContextMenuStrip.Show(clicked, e.Location);

@@ -25,7 +25,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private readonly int _LiveMonitorIPIdx;
 
         /// <summary>抽出音声アイコン常時表示</summary>
-        private readonly bool _exAudioIconAlwaysDispleayMode = bool.Parse(ConfigurationManager.AppSettings["ExAudioIconAlwaysDisplayMode"]);
+        private readonly bool _exAudioIconAlwaysDisplayMode = bool.Parse(ConfigurationManager.AppSettings["ExAudioIconAlwaysDisplayMode"]);
 
         private Form _fishEyeForm;
         private IVideoActiveX _fishEyeControl;
@@ -54,10 +54,10 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
                 info.equipmentType = camera.EquipmentType;
                 info.getTarget = camera.Target;
                 info.streamType = camera.StreamType;
-                uiaImageArea.SelectPositon = i;
+                uiaImageArea.SelectPosition = i;
                 uiaImageArea.StartLiveSingularImage(info);
             }
-            uiaImageArea.SelectPositon = 0;
+            uiaImageArea.SelectPosition = 0;
             if (playTime != null)
             {
                 uiaImageArea.GoToPlay(playTime, Logic.Equipments.SdSearchStatus.NORMAL, false);
@@ -70,7 +70,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void OperationLogWriterLap(string operationId, bool camera, bool area, bool time, bool mode)
         {
             OperationLogWriter.Write(operationId, ((camera ? "camera=" + uiaImageArea.SelectAreaInfo.cameraID + " " : "") +
-                (area ? "area=" + uiaImageArea.SelectPositon + " " : "") +
+                (area ? "area=" + uiaImageArea.SelectPosition + " " : "") +
                 (time ? "time=" + uiaImageArea.SelectAreaTime?.Gmt.ToString("o") + " " : "") +
                 (mode ? "mode=" + uiaImageArea.AreaMode : "")).TrimEnd());
         }

@@ -45,7 +45,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
             IVideoActiveX ctrlVideo = null;
             // Only the out value is used here; ctrlVideo stays null when no video control backs
             // the selected position, and both branches below skip their camera work in that case.
-            uiaImageArea.CheckCroppingAreaEnable(uiaImageArea.SelectPositon, out ctrlVideo);
+            uiaImageArea.CheckCroppingAreaEnable(uiaImageArea.SelectPosition, out ctrlVideo);
             if (uiaImageArea.PlayState == ImageAreaUC.PlayStateType.Live)
             {
                 // A new IP camera, or a new IP coder whose target is a new IP camera, switches
@@ -157,7 +157,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
 
             int streamType = (int)Logic.Equipments.StreamType.auto;
             IVideoActiveX ctrlVideo = null;
-            uiaImageArea.CheckCroppingAreaEnable(uiaImageArea.SelectPositon, out ctrlVideo);
+            uiaImageArea.CheckCroppingAreaEnable(uiaImageArea.SelectPosition, out ctrlVideo);
             if (uiaImageArea.PlayState == ImageAreaUC.PlayStateType.Live)
             {
                 if ((uiaImageArea.SelectAreaInfo.equipmentType == (int)ASRP.CameraInfoExType.EQUI_TYPE_NEW_IP_CAMERA) ||
@@ -287,8 +287,8 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
                     if (cameraInfo.AIPrivacyGuard >= (int)CameraInfoExType.CAMERA_PRIVACY_GUARD)
                     {
                         //指定のストリーム種類にプライバシーガードに特化したストリーム種類がない場合、上記2のモザイク設定で元ストリームが決められます。
-                        bool channlFlag = cameraInfo.AIPrivacyGuardCh != 0 ? true : false;
-                        info.streamType = (int)StreamModeCalculation.ConvertToStreamTypeUsedInMosaic((Logic.Equipments.StreamType)(info.streamType), channlFlag);
+                        bool channelFlag = cameraInfo.AIPrivacyGuardCh != 0 ? true : false;
+                        info.streamType = (int)StreamModeCalculation.ConvertToStreamTypeUsedInMosaic((Logic.Equipments.StreamType)(info.streamType), channelFlag);
 
                         // After the conversion, s2 or sh2 means the unmasked stream, so the Off
                         // item is checked. Any other result checks On.
@@ -535,7 +535,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         {
             try
             {
-                uiaImageArea.OperatesCameraManualLockOn(uiaImageArea.SelectPositon);
+                uiaImageArea.OperatesCameraManualLockOn(uiaImageArea.SelectPosition);
                 OperationLogWriterLap("OPE_LOG_CAM_CLICK_AUTO_CHASE", true, true, false, false);
             }
             catch
@@ -577,7 +577,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void cmnFishEyeDecodeFishEye_Click(object sender, EventArgs e)
         {
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "★★★cmnFishEyeDecodeFishEye_Click()");
-            uiaImageArea.OperatesCameraFishEyeDecodeMode(uiaImageArea.SelectPositon, ImageAreaUC.FishEyeDecodeModeType.FishEye);
+            uiaImageArea.OperatesCameraFishEyeDecodeMode(uiaImageArea.SelectPosition, ImageAreaUC.FishEyeDecodeModeType.FishEye);
             
             //原画表示 オペレーションログ
             OperationLogWriterLap("OPE_LOG_FISHEYE_DEC_FISHEYE", true, true, false, false);
@@ -587,7 +587,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
             if (_LiveMonitorIdx == 10 && _LiveMonitorIPIdx == 0)
             {
                 bool exAudioFlag = uiaImageArea.CheckSelectAreaExtractionAudioEnable(true);
-                if (_exAudioIconAlwaysDispleayMode == true)
+                if (_exAudioIconAlwaysDisplayMode == true)
                 {
                     uiaImageArea.SetExtractionAudioMode(exAudioFlag);
                 }
@@ -601,7 +601,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void cmnFishEyeDecode1PTZ_Click(object sender, EventArgs e)
         {
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "★★★cmnFishEyeDecode1PTZ_Click()");
-            uiaImageArea.OperatesCameraFishEyeDecodeMode(uiaImageArea.SelectPositon, ImageAreaUC.FishEyeDecodeModeType.FishEyeCrop1);
+            uiaImageArea.OperatesCameraFishEyeDecodeMode(uiaImageArea.SelectPosition, ImageAreaUC.FishEyeDecodeModeType.FishEyeCrop1);
 
             //1P原画表示 オペレーションログ
             OperationLogWriterLap("OPE_LOG_FISHEYE_DEC_1PTZ", true, true, false, false);
@@ -611,7 +611,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
                 // The return value is ignored here. The call is kept only for whatever it does to
                 // the selected area.
                 uiaImageArea.CheckSelectAreaExtractionAudioEnable(true);
-                if (_exAudioIconAlwaysDispleayMode == true)
+                if (_exAudioIconAlwaysDisplayMode == true)
                 {
                     uiaImageArea.SetExtractionAudioMode(false);
                 }
@@ -625,7 +625,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void cmnFishEyeDecode4PTZ_Click(object sender, EventArgs e)
         {
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "★★★cmnFishEyeDecode4PTZ_Click()");
-            uiaImageArea.OperatesCameraFishEyeDecodeMode(uiaImageArea.SelectPositon, ImageAreaUC.FishEyeDecodeModeType.FishEyeCrop4);
+            uiaImageArea.OperatesCameraFishEyeDecodeMode(uiaImageArea.SelectPosition, ImageAreaUC.FishEyeDecodeModeType.FishEyeCrop4);
 
             //4P原画表示 オペレーションログ
             OperationLogWriterLap("OPE_LOG_FISHEYE_DEC_4PTZ", true, true, false, false);
@@ -633,7 +633,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
             if (_LiveMonitorIdx == 10 && _LiveMonitorIPIdx == 0)
             {
                 uiaImageArea.CheckSelectAreaExtractionAudioEnable(true);
-                if (_exAudioIconAlwaysDispleayMode == true)
+                if (_exAudioIconAlwaysDisplayMode == true)
                 {
                     uiaImageArea.SetExtractionAudioMode(false);
                 }
@@ -647,7 +647,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void cmnFishEyeDecodePanorama_Click(object sender, EventArgs e)
         {
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "★★★cmnFishEyeDecodePanorama_Click()");
-            uiaImageArea.OperatesCameraFishEyeDecodeMode(uiaImageArea.SelectPositon, ImageAreaUC.FishEyeDecodeModeType.FishEyeCropPanorama);
+            uiaImageArea.OperatesCameraFishEyeDecodeMode(uiaImageArea.SelectPosition, ImageAreaUC.FishEyeDecodeModeType.FishEyeCropPanorama);
 
             //原画表示 オペレーションログ
             OperationLogWriterLap("OPE_LOG_FISHEYE_DEC_PANORAMA", true, true, false, false);
@@ -655,7 +655,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
             if (_LiveMonitorIdx == 10 && _LiveMonitorIPIdx == 0)
             {
                 uiaImageArea.CheckSelectAreaExtractionAudioEnable(true);
-                if (_exAudioIconAlwaysDispleayMode == true)
+                if (_exAudioIconAlwaysDisplayMode == true)
                 {
                     uiaImageArea.SetExtractionAudioMode(false);
                 }
@@ -670,7 +670,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void cmnFishEyeDecodeDoublePanorama_Click(object sender, EventArgs e)
         {
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "★★★cmnFishEyeDecodeDoublePanorama_Click()");
-            uiaImageArea.OperatesCameraFishEyeDecodeMode(uiaImageArea.SelectPositon, ImageAreaUC.FishEyeDecodeModeType.FishEyeCropDoublePanorama);
+            uiaImageArea.OperatesCameraFishEyeDecodeMode(uiaImageArea.SelectPosition, ImageAreaUC.FishEyeDecodeModeType.FishEyeCropDoublePanorama);
 
             //原画表示 オペレーションログ
             OperationLogWriterLap("OPE_LOG_FISHEYE_DEC_DOUBLE_PANORAMA", true, true, false, false);
@@ -678,7 +678,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
             if (_LiveMonitorIdx == 10 && _LiveMonitorIPIdx == 0)
             {
                 uiaImageArea.CheckSelectAreaExtractionAudioEnable(true);
-                if (_exAudioIconAlwaysDispleayMode == true)
+                if (_exAudioIconAlwaysDisplayMode == true)
                 {
                     uiaImageArea.SetExtractionAudioMode(false);
                 }
@@ -695,7 +695,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "★★★cmnRotationPanoramaR1_Click()");
             // Positive values rotate right and negative values rotate left, in degrees. Initial
             // sets an absolute value of 0 instead of a relative step.
-            uiaImageArea.OperatesFishEyeDecodePanoramaRotate(uiaImageArea.SelectPositon, 1);
+            uiaImageArea.OperatesFishEyeDecodePanoramaRotate(uiaImageArea.SelectPosition, 1);
         }
         /// <summary>
         /// (パノラマ表示)画像を30度右に回転させるEvent
@@ -705,7 +705,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void cmnRotationPanoramaR30_Click(object sender, EventArgs e)
         {
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "★★★cmnRotationPanoramaR30_Click()");
-            uiaImageArea.OperatesFishEyeDecodePanoramaRotate(uiaImageArea.SelectPositon, 30);
+            uiaImageArea.OperatesFishEyeDecodePanoramaRotate(uiaImageArea.SelectPosition, 30);
         }
         /// <summary>
         /// (パノラマ表示)画像を1度左に回転させるEvent
@@ -715,7 +715,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void cmnRotationPanoramaL1_Click(object sender, EventArgs e)
         {
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "★★★cmnRotationPanoramaL1_Click()");
-            uiaImageArea.OperatesFishEyeDecodePanoramaRotate(uiaImageArea.SelectPositon, -1);
+            uiaImageArea.OperatesFishEyeDecodePanoramaRotate(uiaImageArea.SelectPosition, -1);
         }
         /// <summary>
         /// (パノラマ表示)画像を30度左に回転させるEvent
@@ -725,7 +725,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void cmnRotationPanoramaL30_Click(object sender, EventArgs e)
         {
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "★★★cmnRotationPanoramaL30_Click()");
-            uiaImageArea.OperatesFishEyeDecodePanoramaRotate(uiaImageArea.SelectPositon, -30);
+            uiaImageArea.OperatesFishEyeDecodePanoramaRotate(uiaImageArea.SelectPosition, -30);
         }
         /// <summary>
         /// (パノラマ表示)画像をデフォルトの向きにするEvent
@@ -735,7 +735,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void cmnRotationPanoramaInitial_Click(object sender, EventArgs e)
         {
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "★★★cmnRotationPanoramaInitial_Click()");
-            uiaImageArea.OperatesFishEyeDecodePanoramaRotateSet(uiaImageArea.SelectPositon, 0);
+            uiaImageArea.OperatesFishEyeDecodePanoramaRotateSet(uiaImageArea.SelectPosition, 0);
         }
 
         /// <summary>
@@ -746,7 +746,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void cmnRotationDoublePanorama0_Click(object sender, EventArgs e)
         {
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "★★★cmnRotationDoublePanorama0_Click()");
-            uiaImageArea.OperatesFishEyeDecodeDoublePaonoramaUpsideDownOff(uiaImageArea.SelectPositon);
+            uiaImageArea.OperatesFishEyeDecodeDoublePanoramaUpsideDownOff(uiaImageArea.SelectPosition);
         }
         /// <summary>
         /// (ダブルパノラマ表示)画像の上下を逆転させ設定するEvent
@@ -756,7 +756,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
         private void cmnRotationDoublePanorama180_Click(object sender, EventArgs e)
         {
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "★★★cmnRotationDoublePanorama180_Click()");
-            uiaImageArea.OperatesFishEyeDecodeDoublePaonoramaUpsideDownOn(uiaImageArea.SelectPositon);
+            uiaImageArea.OperatesFishEyeDecodeDoublePanoramaUpsideDownOn(uiaImageArea.SelectPosition);
         }
 
         #endregion
@@ -794,13 +794,13 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "LiveMainFormIP_Load()");
 
             //タイトルバーの画面番号表記
-            int intCenterIdx = _LiveMonitorIdx + 1;
-            int intEmptyIdx = _LiveMonitorIPIdx + 1;
+            int intMonitorIdx = _LiveMonitorIdx + 1;
+            int intIPIdx = _LiveMonitorIPIdx + 1;
 
             this.Text = this.Text + "(";
-            this.Text = this.Text + intCenterIdx.ToString("d");
+            this.Text = this.Text + intMonitorIdx.ToString("d");
             this.Text = this.Text + "-";
-            this.Text = this.Text + intEmptyIdx.ToString("d");
+            this.Text = this.Text + intIPIdx.ToString("d");
             this.Text = this.Text + ")";
 
             // Group icons and sequences are loaded only when the default command category is

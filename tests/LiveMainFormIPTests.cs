@@ -72,7 +72,7 @@ namespace Lorvolin.Bus.Asx.Tests
         {
             Open(0, 0, null, 1, 3);
             Click("cmnDownload", 1);
-            Area.SelectPositon = 0;
+            Area.SelectPosition = 0;
             ClDownloadNtyData data = (ClDownloadNtyData)Assert.Single(Notifications(1));
             Assert.Equal(new object[] { 2, 3, 2, 1, ClDownloadNtyData.DownloadType.History }, new object[] { data.equipmentID, data.cameraID, data.cameraCH, data.playState, data.downloadType });
             Assert.InRange(DateTime.UtcNow - data.selectAreaTime, TimeSpan.Zero, TimeSpan.FromSeconds(5));
@@ -86,7 +86,7 @@ namespace Lorvolin.Bus.Asx.Tests
         {
             Open(0, 0, new AsDateTime(PlayStart), 2);
             Click("cmnQuickDownload", 0);
-            Area.SelectPositon = 1;
+            Area.SelectPosition = 1;
             ClDownloadNtyData data = (ClDownloadNtyData)Assert.Single(Notifications(1));
             Assert.Equal(new object[] { 2, 2, 1, 2, ClDownloadNtyData.DownloadType.Quick }, new object[] { data.equipmentID, data.cameraID, data.cameraCH, data.playState, data.downloadType });
             Assert.InRange(data.selectAreaTime - PlayStart, TimeSpan.Zero, TimeSpan.FromSeconds(5));

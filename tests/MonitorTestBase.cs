@@ -63,7 +63,7 @@ namespace Lorvolin.Bus.Asx.Tests
         /// <summary>Selects the area, as a click on it does, and clicks the menu item.</summary>
         protected void Click(string name, int area)
         {
-            Area.SelectPositon = area;
+            Area.SelectPosition = area;
             Item(name).PerformClick();
         }
 
