@@ -271,7 +271,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
                     // StreamType 1 stands for automatic. The configured Stream_auto_1 value is
                     // shifted up by one to get the stream type actually requested. For example, a
                     // stored 1 becomes stream type 2.
-                    if (cameraInfo.StreamType == 1)
+                    if (cameraInfo.StreamType == (int)Logic.Equipments.StreamType.auto)
                     {
                         //ストリーム自動としてstream1 or stream2を返却することがある
                         int streamType = ConstantManager.Instance.GetAsInt("Stream_auto_1");
@@ -821,7 +821,7 @@ namespace Lorvolin.Bus.Asx.Gui.LiveMonitorIP
             APLog.Print("LiveMainFormIP", APLog.LogLevel.INFO, "LiveMainFormIP_Shown()");
 
             //Full Screeンボタンを押した時に動作を変更するため非表示に
-            if ((int)ConstantManager.Lineup == 290)
+            if (ConstantManager.Lineup == 290)
             {
                 mnuCloseToolStripMenuItem.Visible = false;
             }
