@@ -23,7 +23,7 @@ using Xunit;
 namespace Lorvolin.Bus.Asx.Tests
 {
     /// <summary>
-    /// One test a job. Cameras: 1 a new IP camera on s3; 2 and 3 a recorder's unguarded channel 1 and its
+    /// Cameras: 1 a new IP camera on s3; 2 and 3 a recorder's unguarded channel 1 and its
     /// guarded channel 2, on s2; 4 the recorder's channel 3 on auto; 5 an IP coder of an IP camera on sh3.
     /// </summary>
     public class LiveMainFormIPTests : MonitorTestBase
@@ -235,8 +235,6 @@ namespace Lorvolin.Bus.Asx.Tests
             Assert.True(main.Join(10000));
             ChannelServices.UnregisterChannel(asdbChannel);
         }
-
-        // The rules, branches and error paths that the jobs rest on.
 
         [Fact]
         public void MosaicStreamKeepsOrTakesTheGuardedStream()
